@@ -100,6 +100,11 @@ public static class Scenes
         controls.handbrake = Obj("Handbrake");
         controls.btnStunt = Obj("Stunt");
         controls.btnStunt.AddComponent<Button>();
+        // The right stick covers x 1040 to 1240 and y 40 to 240; the left one x 40 to 240 and y 20 to 220.
+        controls.bgImgJoyRight = Stick("RightStick", 1240, 40, 200);
+        controls.joystickImg = Stick("RightKnob", 1180, 100, 80);
+        controls.bgImgJoyLeft = Stick("LeftStick", 240, 20, 200);
+        controls.joystickImgLeft = Stick("LeftKnob", 180, 80, 80);
         controls.shoot = new[] { new AudioClip { name = "stunt cheer" }, new AudioClip { name = "stunt whoosh" } };
 
         var booster = Add<Booster>("Nitro");
@@ -155,6 +160,19 @@ public static class Scenes
     }
 
     static T Add<T>(string name, bool active = true) where T : Component => Obj(name, active).AddComponent<T>();
+
+    /// <summary>
+    /// A stick image whose screen position, its pivot, is its bottom-right corner: mobileControls
+    /// divides the drag's offset from it by the size and recentres it, so the middle reads 0,0.
+    /// </summary>
+    static Image Stick(string name, float right, float bottom, float size)
+    {
+        var image = Add<Image>(name);
+        var rect = image.gameObject.AddComponent<RectTransform>();
+        rect.position = new Vector3(right, bottom);
+        rect.sizeDelta = new Vector2(size, size);
+        return image;
+    }
 
     static (Transform, Image) LoadingDialog() => (Obj("LoadingDialog", false).transform, Add<Image>("LoadingBar"));
 }

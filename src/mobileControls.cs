@@ -8,10 +8,10 @@ using UnityEngine.SceneManagement;
 
 public class mobileControls : MonoBehaviour, IDragHandler, IPointerUpHandler, IPointerDownHandler
 {
-	Image bgImgJoyRight;
-	Image bgImgJoyLeft;
-	Image joystickImg;
-	Image joystickImgLeft;
+	public Image bgImgJoyRight;
+	public Image bgImgJoyLeft;
+	public Image joystickImg;
+	public Image joystickImgLeft;
 	
 	Vector3 inputVector;
 	Vector3 inputVectorLeft;

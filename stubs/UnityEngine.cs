@@ -175,6 +175,8 @@ namespace UnityEngine
         public string name;
 
         public static implicit operator bool(Object o) => o != null;
+
+        public override string ToString() => name;
     }
 
     public class GameObject : Object
