@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine stand-in's scene, time and PlayerPrefs are static, so tests run one at a time.
@@ -31,6 +32,8 @@ public abstract class SceneTest
     protected static GameObject Obj(string name) => Engine.Objects.First(o => o.name == name);
 
     protected static bool Shown(string name) => Obj(name).activeSelf;
+
+    protected static string Label(string name) => Obj(name).GetComponent<Text>().text;
 
     protected static bool Logged(string text) => Engine.Log.Any(line => line.Contains(text));
 }
