@@ -92,7 +92,7 @@ public class CarSelection : MonoBehaviour
 				LoadingFiller.GetComponent<Image> ().fillAmount = asyncLevelLoad.progress;
 			}
 		}catch(System.NullReferenceException){
-			Debug.Log ("Async not loaded!");
+			Debug.Log ("Loading bar not assigned!");
 		}
 	}
 

@@ -60,7 +60,7 @@ public class MainMenu : MonoBehaviour {
 				LoadingFiller.GetComponent<Image> ().fillAmount = asyncLevelLoad.progress;
 			}
 		}catch(System.NullReferenceException){
-			Debug.Log ("Async not loaded!");
+			Debug.Log ("Loading bar not assigned!");
 		}
 	}
 	public void PlayButton()

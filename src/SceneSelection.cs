@@ -58,7 +58,7 @@ public class SceneSelection : MonoBehaviour
 		}
 		catch (System.NullReferenceException)
 		{
-			Debug.Log("Async not loaded!");
+			Debug.Log("Loading bar not assigned!");
 		}
 		prefabScorer = PlayerPrefs.GetInt("TotalScore");
 		LevelScore.text = string.Empty + prefabScorer.ToString();

@@ -28,7 +28,7 @@ public class StartNextScene : MonoBehaviour
         }
         catch (System.NullReferenceException)
         {
-            Debug.Log("Async not loaded!");
+            Debug.Log("Loading bar not assigned!");
         }
 
     }
