@@ -23,7 +23,7 @@ public class TCS_LightsSiren : MonoBehaviour {
 		{
 			// Even whole seconds only, and only one 50 ms step in three (Time.time * 20 mod 3 is
 			// 0), so group 1 strobes while group 2 rests.
-			if (Mathf.Approximately((int)Time.time % 2, (int)0) && Mathf.Approximately((int)(Time.time * 20.0f) % 3, 0))
+			if (Mathf.Approximately((int)Time.time % 2, 0) && Mathf.Approximately((int)(Time.time * 20.0f) % 3, 0))
 			{
 
 				foreach (Light ltGroup1 in lightGroup1)
@@ -39,7 +39,7 @@ public class TCS_LightsSiren : MonoBehaviour {
 				foreach (Light ltGroup1 in lightGroup1)
 				{
 
-					ltGroup1.intensity = Mathf.Lerp(ltGroup1.intensity, 00.0f, Time.deltaTime * 10.0f);
+					ltGroup1.intensity = Mathf.Lerp(ltGroup1.intensity, 0.0f, Time.deltaTime * 10.0f);
 				}
 
 				// In odd seconds, group 2 strobes on the same one-in-three pattern.
