@@ -13,7 +13,7 @@ public class SceneSelection : MonoBehaviour
 	public AsyncOperation asyncLevelLoad;
 	public Image LoadingFiller;
 	public Transform LoadingDailog;
-	int prefabScorer;
+	int totalScore;
 	public Text LevelScore;
 
 	[Space(5)]
@@ -60,8 +60,8 @@ public class SceneSelection : MonoBehaviour
 		{
 			Debug.Log("Loading bar not assigned!");
 		}
-		prefabScorer = PlayerPrefs.GetInt("TotalScore");
-		LevelScore.text = string.Empty + prefabScorer.ToString();
+		totalScore = PlayerPrefs.GetInt("TotalScore");
+		LevelScore.text = totalScore.ToString();
 	}
 	
 	public void Airport()
