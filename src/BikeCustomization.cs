@@ -13,12 +13,12 @@ public class BikeCustomization : MonoBehaviour {
 	public Text rare_suspension;
 	public Text front_brake;
 
-	Rigidbody player_tag;
+	Rigidbody playerRigidbody;
 	void Start () {
 		// Resets timeScale on scene start, so a pause left over from another scene does not carry
 		// into this one.
 		Time.timeScale = 1;
-		player_tag = GameObject.FindWithTag("Player").GetComponent<Rigidbody>();
+		playerRigidbody = GameObject.FindWithTag("Player").GetComponent<Rigidbody>();
 		ctrlHub = GameObject.Find("gameScenario");
 		outsideControls = ctrlHub.GetComponent<controlHub>();
 	}
@@ -27,7 +27,7 @@ public class BikeCustomization : MonoBehaviour {
 		customize_panel.SetActive (true);
 		PausePanel.SetActive (false);
 		// Stops the bike while the tuning panel is open.
-		player_tag.velocity = Vector3.zero;
+		playerRigidbody.velocity = Vector3.zero;
 	}
 	public void save()
 	{

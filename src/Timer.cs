@@ -10,8 +10,8 @@ public class Timer : MonoBehaviour
     public GameObject fuelPanel, OtherButtons, btnOK;
 
     float minutes, seconds, totalTime;
-    Rigidbody player_tag;
-    bool temp;
+    Rigidbody playerRigidbody;
+    bool refueling;
 
     GameObject ctrlHub;
     controlHub outsideControls;
@@ -25,7 +25,7 @@ public class Timer : MonoBehaviour
         stop = false;
         timeLeft = from;
         totalTime = from;
-        player_tag = GameObject.FindWithTag("Player").GetComponent<Rigidbody>();
+        playerRigidbody = GameObject.FindWithTag("Player").GetComponent<Rigidbody>();
         ctrlHub = GameObject.Find("gameScenario");
         outsideControls = ctrlHub.GetComponent<controlHub>();
     }
@@ -34,9 +34,9 @@ public class Timer : MonoBehaviour
     void Update()
     {
 
-        // temp is set when fuel runs out. The fill grows 0.008 per frame, so about 125 frames pass
-        // before OK appears.
-        if (temp)
+        // refueling is set when fuel runs out. The fill grows 0.008 per frame, so about 125 frames
+        // pass before OK appears.
+        if (refueling)
         {
             refuleButton.fillAmount += 0.008f;
         }
@@ -68,10 +68,10 @@ public class Timer : MonoBehaviour
             stop = true;
             minutes = 0;
             seconds = 0;
-            player_tag.velocity = Vector3.zero;
+            playerRigidbody.velocity = Vector3.zero;
             fuelPanel.SetActive(true);
             OtherButtons.SetActive(false);
-            temp = true;
+            refueling = true;
         }
         timeSlider.value = timeLeft;
     }
@@ -83,7 +83,7 @@ public class Timer : MonoBehaviour
         OtherButtons.SetActive(true);
         StartTimer(180);
         refuleButton.fillAmount = 0f;
-        temp = false;
+        refueling = false;
 
         if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android)
         {
