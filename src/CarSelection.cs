@@ -41,7 +41,7 @@ public class CarSelection : MonoBehaviour
 	[HideInInspector]
 	public AsyncOperation asyncLevelLoad;
 
-	GameObject ausioSource;
+	GameObject clickObject;
     public static bool camForGameplay;
 	/// <summary>
 	/// seeAdd is never read here.
@@ -60,14 +60,14 @@ public class CarSelection : MonoBehaviour
             unlockBikes.SetActive(false);
         }
 
-        ausioSource = GameObject.Find("Click");
+        clickObject = GameObject.Find("Click");
 
 
         // Counter was just set to 0, so this branch always runs on Start.
         if (Counter == 0)
         {
-            foreach (GameObject test in Bikes)
-                test.SetActive(false);
+            foreach (GameObject bike in Bikes)
+                bike.SetActive(false);
 
             Bikes[0].SetActive(true);
 			// Bikes holds two objects per slot: index n and n + 6, so Counter 2 shows Bikes[2] and
@@ -257,7 +257,7 @@ public class CarSelection : MonoBehaviour
     /// </summary>
     public void btn_buy()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        clickObject.GetComponent<AudioSource>().PlayOneShot(click);
 
         if (Counter == 1)
         {
@@ -365,7 +365,7 @@ public class CarSelection : MonoBehaviour
 	/// </summary>
 	public void buy_with_money()
 	{
-		ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+		clickObject.GetComponent<AudioSource>().PlayOneShot(click);
 		if (Counter == 2)
 		{
 			GSF_InAppController.Instance.BuyInAppProduct (1);
@@ -385,7 +385,7 @@ public class CarSelection : MonoBehaviour
 	}
 	public void unlockAllBikes()
 	{
-		ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+		clickObject.GetComponent<AudioSource>().PlayOneShot(click);
 		// Product 5 unlocks every bike; Start and Update hide unlockBikes once its key is 1.
 		GSF_InAppController.Instance.BuyInAppProduct (5);
 	}
@@ -409,7 +409,7 @@ public class CarSelection : MonoBehaviour
 
 	public void back()
 	{
-		ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+		clickObject.GetComponent<AudioSource>().PlayOneShot(click);
 		LoadingDailog.gameObject.SetActive (true);
 		StartCoroutine (Loading ("Menu"));
 	}
@@ -417,7 +417,7 @@ public class CarSelection : MonoBehaviour
 
 	public void next()
 	{
-		ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+		clickObject.GetComponent<AudioSource>().PlayOneShot(click);
 		LoadingDailog.gameObject.SetActive (true);
 		StartCoroutine (Loading ("SceneSelection"));
 
@@ -436,25 +436,25 @@ public class CarSelection : MonoBehaviour
 	/// </summary>
 	public void CounterLeft()
 	{
-		foreach (GameObject test in Bikes)
-		test.SetActive(false);
-		ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+		foreach (GameObject bike in Bikes)
+		bike.SetActive(false);
+		clickObject.GetComponent<AudioSource>().PlayOneShot(click);
 		if (Counter > 0){
 			Counter--;
 		}
 	}
 
 	public void ok(){
-		ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+		clickObject.GetComponent<AudioSource>().PlayOneShot(click);
 		unAableToPurchase.SetActive (false);
 		unlockallPanel.SetActive (false);
 	}
 
 	public void CounterRight()
 	{
-		foreach (GameObject test in Bikes)
-			test.SetActive (false);
-		ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+		foreach (GameObject bike in Bikes)
+			bike.SetActive (false);
+		clickObject.GetComponent<AudioSource>().PlayOneShot(click);
 		// Allows Counter to reach 6, one past the last bike, although RightArrow is hidden at 5.
 		if (Counter < 6) {
 			Counter++;

@@ -10,61 +10,61 @@ public class Tut : MonoBehaviour {
 	public void race()
 	{
 		// Hiding every button first leaves exactly one step visible.
-		foreach(GameObject childMaterial in tutButton)
+		foreach(GameObject button in tutButton)
 		{
-			childMaterial.SetActive(false);
+			button.SetActive(false);
 		}
 		tutButton[1].SetActive(true);
 	}
 
 	public void brake()
 	{
-		foreach(GameObject childMaterial in tutButton)
+		foreach(GameObject button in tutButton)
 		{
-			childMaterial.SetActive(false);
+			button.SetActive(false);
 		}
 		tutButton[2].SetActive(true);
 	}
 
 	public void rightTurn()
 	{
-		foreach(GameObject childMaterial in tutButton)
+		foreach(GameObject button in tutButton)
 		{
-			childMaterial.SetActive(false);
+			button.SetActive(false);
 		}
 		tutButton[3].SetActive(true);
 	}
 
 	public void leftTurn()
 	{
-		foreach(GameObject childMaterial in tutButton)
+		foreach(GameObject button in tutButton)
 		{
-			childMaterial.SetActive(false);
+			button.SetActive(false);
 		}
 		tutButton[4].SetActive(true);
 	}
 
 	public void stopie()
 	{
-		foreach(GameObject childMaterial in tutButton)
+		foreach(GameObject button in tutButton)
 		{
-			childMaterial.SetActive(false);
+			button.SetActive(false);
 		}
 		tutButton[5].SetActive(true);
 	}
 	public void wheelie()
 	{
-		foreach(GameObject childMaterial in tutButton)
+		foreach(GameObject button in tutButton)
 		{
-			childMaterial.SetActive(false);
+			button.SetActive(false);
 		}
 		tutButton[6].SetActive(true);
 	}
 	public void reset()
 	{
-		foreach(GameObject childMaterial in tutButton)
+		foreach(GameObject button in tutButton)
 		{
-			childMaterial.SetActive(false);
+			button.SetActive(false);
 		}
 		tutButton[7].SetActive(true);
 	}
